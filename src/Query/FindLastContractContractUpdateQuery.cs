@@ -1,0 +1,28 @@
+// ReSharper disable RedundantUsingDirective
+namespace BrariLor.ConnectRepository.Query
+{
+    using System;
+    using System.Linq;
+
+    using BrariLor.ConnectRepository.DatabaseContext;
+
+    /// <summary>
+    /// Finds the most recent price scheme save time.
+    /// </summary>
+    public class FindLastContractContractUpdateQuery : IFindLastContractUpdateQuery
+    {
+        private readonly IPriceSchemesDataContext _context;
+
+        public FindLastContractContractUpdateQuery(IPriceSchemesDataContext context)
+        {
+            _context = context;
+        }
+
+        public DateTimeOffset FindLastContractUpdate()
+        {
+            // The cast to a nullable type makes Max return null on an empty table instead of
+            // throwing. MinValue then means nothing was ever saved.
+            return _context.PriceSchemes.Max(c => (DateTimeOffset?)c.LastUpdated) ?? DateTimeOffset.MinValue;
+        }
+    }
+}
