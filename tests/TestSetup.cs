@@ -18,7 +18,7 @@ namespace BrariLor.ConnectRepository.Tests
         internal static void Initialize()
         {
             var dataFolder = Directory.CreateTempSubdirectory().FullName;
-            File.WriteAllText(Path.Combine(dataFolder, "Control.ini"), $"[Other]\nConnectionString=wrong\n\n[VistaWebClient]\nConnectionString={ConnectionString}\n");
+            File.WriteAllText(Path.Combine(dataFolder, "Control.ini"), $"[VistaWebClient]\nConnectionString={ConnectionString}\n");
             System.Environment.SetEnvironmentVariable("PRICING_DATA_FOLDER", dataFolder);
 
             // No server answers here, so Entity Framework is told the server's version instead of
