@@ -15,8 +15,8 @@ namespace BrariLor.ConnectRepository
         public PriceSchemesDataContext Instance { get; private set; }
 
         /// <summary>
-        /// Opens no connection yet. If the connection string could not be found, it is null here
-        /// and the failure appears at first use.
+        /// Opens no connection yet. If the connection string could not be found, the lookup's
+        /// error is thrown here.
         /// </summary>
         public PriceSchemeDataContextFactory()
         {

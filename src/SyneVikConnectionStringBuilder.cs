@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 
 namespace BrariLor.ConnectRepository
 {
@@ -10,10 +11,10 @@ namespace BrariLor.ConnectRepository
 
         private const string DatabaseName = "VistaWebClient";
         /// <summary>
-        /// Lazy means the installation lookup runs only once, and the result, including a null, is
-        /// cached for the life of the process.
+        /// Lazy means the installation lookup runs until it succeeds once, and that result is cached
+        /// for the life of the process. A failed lookup throws and is tried again at the next call.
         /// </summary>
-        private static readonly Lazy<string> lazyConnectionString = new Lazy<string>(GetSyneVikConnectionString);
+        private static readonly Lazy<string> lazyConnectionString = new Lazy<string>(GetSyneVikConnectionString, LazyThreadSafetyMode.PublicationOnly);
 
         public static string ConnectionString => lazyConnectionString.Value;
 
@@ -29,11 +30,10 @@ namespace BrariLor.ConnectRepository
                 var test = applicationService.GetDbConnectionString(DatabaseName);
                 return test;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // Any lookup failure becomes null. That is never retried, because the Lazy keeps
-                // it.
-                return null;
+                // Any lookup failure is reported with its cause. The Lazy does not keep it.
+                throw new InvalidOperationException("The connection string could not be read from the installation's control file.", ex);
             }
         }
     }

@@ -1,5 +1,9 @@
 namespace BrariLor.ConnectRepository.Tests
 {
+    using System;
+    using System.Reflection;
+    using System.Runtime.Loader;
+
     using BrariLor.ConnectRepository.DatabaseContext;
     using BrariLor.ConnectRepository.DatabaseContext.Model;
     using BrariLor.ConnectRepository.Query;
@@ -45,6 +49,27 @@ namespace BrariLor.ConnectRepository.Tests
             using var context = new PriceSchemeDataContextFactory().Instance;
 
             Assert.Equal(TestSetup.ConnectionString, context.Database.Connection.ConnectionString);
+        }
+
+        [Fact]
+        public void ConnectionStringLookupFailureIsReportedAndTriedAgain()
+        {
+            // A fresh copy of the library, so that its lookup has not run yet in this process.
+            var library = new AssemblyLoadContext(null, isCollectible: true).LoadFromAssemblyPath(typeof(SyneVikConnectionStringBuilder).Assembly.Location);
+            var connectionString = library.GetType(typeof(SyneVikConnectionStringBuilder).FullName).GetProperty(nameof(SyneVikConnectionStringBuilder.ConnectionString));
+            var dataFolder = Environment.GetEnvironmentVariable("PRICING_DATA_FOLDER");
+            Environment.SetEnvironmentVariable("PRICING_DATA_FOLDER", dataFolder + "-missing");
+            try
+            {
+                var error = Assert.Throws<TargetInvocationException>(() => connectionString.GetValue(null));
+                Assert.IsType<InvalidOperationException>(error.InnerException);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PRICING_DATA_FOLDER", dataFolder);
+            }
+
+            Assert.Equal(TestSetup.ConnectionString, connectionString.GetValue(null));
         }
 
         [Fact]
