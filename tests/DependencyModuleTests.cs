@@ -24,7 +24,7 @@ namespace BrariLor.ConnectRepository.Tests
 
             Assert.IsType<CachedPriceSchemeRepository>(kernel.Get<IPriceSchemeRepository>());
             Assert.IsType<CachedCinemaGroupRepository>(kernel.Get<ICinemaGroupRepository>());
-            Assert.IsType<FindLastContractContractUpdateQuery>(kernel.Get<IFindLastContractUpdateQuery>());
+            Assert.IsType<FindLastContractUpdateQuery>(kernel.Get<IFindLastContractUpdateQuery>());
             Assert.IsType<FindLastSessionDateQuery>(kernel.Get<IFindLastSessionDateQuery>());
             var context = Assert.IsType<PriceSchemesDataContext>(kernel.Get<IPriceSchemesDataContext>());
             Assert.Same(context, kernel.Get<IPriceSchemesDataContext>());

@@ -58,8 +58,8 @@ namespace BrariLor.ConnectRepository.Tests
         [Fact]
         public void LastContractUpdateIsTheLatestSaveOrMinValue()
         {
-            Assert.Equal(new DateTimeOffset(2026, 3, 1, 9, 0, 0, TimeSpan.Zero), new FindLastContractContractUpdateQuery(Database()).FindLastContractUpdate());
-            Assert.Equal(DateTimeOffset.MinValue, new FindLastContractContractUpdateQuery(new SqlServerDatabase()).FindLastContractUpdate());
+            Assert.Equal(new DateTimeOffset(2026, 3, 1, 9, 0, 0, TimeSpan.Zero), new FindLastContractUpdateQuery(Database()).FindLastContractUpdate());
+            Assert.Equal(DateTimeOffset.MinValue, new FindLastContractUpdateQuery(new SqlServerDatabase()).FindLastContractUpdate());
         }
 
         [Fact]

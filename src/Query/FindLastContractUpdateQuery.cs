@@ -9,11 +9,11 @@ namespace BrariLor.ConnectRepository.Query
     /// <summary>
     /// Finds the most recent price scheme save time.
     /// </summary>
-    public class FindLastContractContractUpdateQuery : IFindLastContractUpdateQuery
+    public class FindLastContractUpdateQuery : IFindLastContractUpdateQuery
     {
         private readonly IPriceSchemesDataContext _context;
 
-        public FindLastContractContractUpdateQuery(IPriceSchemesDataContext context)
+        public FindLastContractUpdateQuery(IPriceSchemesDataContext context)
         {
             _context = context;
         }
