@@ -20,8 +20,7 @@ namespace BrariLor.ConnectRepository
         /// </summary>
         public PriceSchemeDataContextFactory()
         {
-            var context = new PriceSchemesDataContext(new SqlConnection(SyneVikConnectionStringBuilder.ConnectionString));
-            this.Instance = context;
+            this.Instance = new PriceSchemesDataContext(new SqlConnection(SyneVikConnectionStringBuilder.ConnectionString));
         }
     }
 

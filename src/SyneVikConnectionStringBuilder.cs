@@ -27,8 +27,7 @@ namespace BrariLor.ConnectRepository
                 var configService = new Vista.Configuration.IniConfigService();
                 var environmentService = new Vista.Environment.EnvironmentService(logger);
                 var applicationService = new Vista.Environment.ApplicationService(logger, new Vista.Install.Client.LocalControlFile(logger, configService, environmentService.GetVistaDataFolder().FullName));
-                var test = applicationService.GetDbConnectionString(DatabaseName);
-                return test;
+                return applicationService.GetDbConnectionString(DatabaseName);
             }
             catch (Exception ex)
             {

@@ -20,9 +20,9 @@ namespace BrariLor.ConnectRepository.Query
 
         public DateTimeOffset FindLastContractUpdate()
         {
-            // The cast to a nullable type makes Max return null on an empty table instead of
-            // throwing. MinValue then means nothing was ever saved.
-            return _context.PriceSchemes.Max(c => (DateTimeOffset?)c.LastUpdated) ?? DateTimeOffset.MinValue;
+            // LastUpdated is nullable, so Max returns null on an empty table instead of throwing.
+            // MinValue then means nothing was ever saved.
+            return _context.PriceSchemes.Max(c => c.LastUpdated) ?? DateTimeOffset.MinValue;
         }
     }
 }
