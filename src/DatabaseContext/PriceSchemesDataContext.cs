@@ -49,6 +49,8 @@ namespace BrariLor.ConnectRepository.DatabaseContext
         /// </summary>
         public PriceSchemesDataContext(DbConnection dbConnection) : base(dbConnection, true)
         {
+            // Passing true to the base constructor means this context disposes the connection it
+            // was given.
             // Entities are plain classes with no navigation properties, so proxies and lazy
             // loading are turned off.
             this.Configuration.LazyLoadingEnabled = false;
@@ -68,11 +70,9 @@ namespace BrariLor.ConnectRepository.DatabaseContext
         /// Explicit implementation so the interface can expose Entry without hiding the DbContext
         /// method.
         /// </summary>
-        DbEntityEntry<TEntity> IPriceSchemesDataContext.Entry<TEntity>(TEntity c)
+        DbEntityEntry<TEntity> IPriceSchemesDataContext.Entry<TEntity>(TEntity entity)
         {
-            // Passing true to the base constructor means this context disposes the connection it
-            // was given.
-            return Entry(c);
+            return Entry(entity);
         }
     }
 }
